@@ -100,7 +100,7 @@ public static class Program
         if (shop.shopPanel.activeSelf)
         {
             status.Add("prices " + string.Join(" ", Scenes.Buildings.Select((name, i) => name + " "
-                + string.Join("/", new[] { "money", "eat", "stone" }.Select(kind => Scenes.Label(kind, Scenes.PriceSets[i]).text)))));
+                + string.Join("/", Scenes.PriceKinds.Select(kind => Scenes.Label(kind, Scenes.PriceSets[i]).text)))));
         }
         return string.Join(" | ", status);
     }

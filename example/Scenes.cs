@@ -12,6 +12,7 @@ public static class Scenes
     /// <summary>The shop's price sets, in the order of the buildings' names.</summary>
     public static readonly string[] Buildings = { "Meria", "House", "House2", "Block", "Mill", "Factory", "Pole", "Skyscraper", "NuclearPlant", "House3" };
     public static readonly string[] PriceSets = { "", "1", "3", "4", "5", "2", "6", "7", "8", "9" };
+    public static readonly string[] PriceKinds = { "money", "eat", "stone" };
 
     public static Menu menu;
     public static RecourcesController resources;
@@ -99,17 +100,16 @@ public static class Scenes
         shop.errorResources.SetActive(false);
         shop.errorMeria = Child("meria-error", shopPanel);
         shop.errorMeria.SetActive(false);
-        // Money, food and stone of each set, in the order of Buildings; Unity fills these fields from
+        // Money, food and stone of each set, in the order of Buildings and PriceKinds; Unity fills these fields from
         // the scene file by name, and so does this.
         int[,] prices = { { 30, 0, 0 }, { 20, 0, 5 }, { 35, 2, 10 }, { 60, 5, 25 }, { 25, 1, 5 },
             { 40, 3, 10 }, { 15, 0, 2 }, { 150, 20, 60 }, { 300, 50, 100 }, { 50, 4, 15 } };
-        string[] kinds = { "money", "eat", "stone" };
         for (int i = 0; i < PriceSets.Length; i++)
         {
-            for (int k = 0; k < kinds.Length; k++)
+            for (int k = 0; k < PriceKinds.Length; k++)
             {
-                typeof(ShopController).GetField(kinds[k] + "Price" + PriceSets[i]).SetValue(shop, prices[i, k]);
-                typeof(ShopController).GetField(kinds[k] + "Text" + PriceSets[i]).SetValue(shop, Child<Text>(kinds[k] + "Text" + PriceSets[i], shopPanel));
+                typeof(ShopController).GetField(PriceKinds[k] + "Price" + PriceSets[i]).SetValue(shop, prices[i, k]);
+                typeof(ShopController).GetField(PriceKinds[k] + "Text" + PriceSets[i]).SetValue(shop, Child<Text>(PriceKinds[k] + "Text" + PriceSets[i], shopPanel));
             }
         }
 

@@ -209,7 +209,7 @@ public class JobTests
         Play();
         foreach (var set in Scenes.PriceSets)
         {
-            foreach (var kind in new[] { "money", "eat", "stone" })
+            foreach (var kind in Scenes.PriceKinds)
             {
                 Assert.Equal(typeof(ShopController).GetField(kind + "Price" + set).GetValue(Scenes.shop).ToString(), Scenes.Label(kind, set).text);
             }
