@@ -52,7 +52,6 @@ public static class Program
             case "buy" when game && Scenes.Buildings.Contains(arg): typeof(ShopController).GetMethod("Build" + arg).Invoke(Scenes.shop, null); break;
             case "cancel" when game: Scenes.shop.Cancel(); break;
             case "drag" when words.Length == 3 && Number(arg, out x1) && Number(words[2], out x2):
-                Input.mousePosition = new Vector3(x1, 0, 0);
                 Input.SetMouseButton(true);
                 for (int i = 0; i <= 5; i++)
                 {
