@@ -68,13 +68,13 @@ public class House : MonoBehaviour
             }
             else
             {
-                // When food is short, residents starve one per missing unit of cost until the cost
-                // fits the stock; the food itself is not deducted in this branch.
+                // When food is short, residents starve one at a time, each lowering the cost by eat,
+                // until the cost fits the stock; the food itself is not deducted in this branch.
                 while(addEat > resources.GetComponent<RecourcesController>().eat)
                 {
                     resident -= 1;
                     resources.GetComponent<RecourcesController>().resident -= 1;
-                    addEat --;
+                    addEat -= eat;
                 }
             }
             addEat = 0;
@@ -95,13 +95,14 @@ public class House : MonoBehaviour
     void Dead()
     {
         deadTime = deadTime + 1f * Time.deltaTime;
-        // One resident dies each residentDead seconds even with none left; the count goes negative
-        // for a frame before Update clamps it, while the global total is clamped only by
-        // RecourcesController.
+        // One resident dies each residentDead seconds while the house has any left.
         if(deadTime >= residentDead)
         {
-            resident -= 1;
-            resources.GetComponent<RecourcesController>().resident -= 1;
+            if (resident > 0)
+            {
+                resident -= 1;
+                resources.GetComponent<RecourcesController>().resident -= 1;
+            }
             deadTime = 0;
         }
         

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Walks the body while a button object has moved from its starting height, such as the 20-unit
-/// press offset from Button.
+/// Walks the body while a button object has moved more than a unit from its starting height, such as
+/// the 20-unit press offset from Button; a release may not bring the float back exactly.
 /// </summary>
 public class Player : MonoBehaviour
 {
@@ -20,11 +20,11 @@ public class Player : MonoBehaviour
     void Update()
     {
         // Left takes priority when both buttons are displaced.
-        if (PosLeft != left.transform.position.y)
+        if (Mathf.Abs(PosLeft - left.transform.position.y) > 1)
         {
             run = -200;
         }
-        else if (PosRight != right.transform.position.y)
+        else if (Mathf.Abs(PosRight - right.transform.position.y) > 1)
         {
             run = 200;
         }

@@ -92,6 +92,16 @@ public class JobTests
         Run("release left");
         Run("wait 1");
         Assert.Equal(4 - 4 - 200, Scenes.player.transform.position.x, 1);
+
+        // A button at a height that 20 up and down does not bring back exactly still stops the player.
+        Scenes.Open();
+        Scenes.menu.PlayGame();
+        Scenes.right.transform.position = new Vector2(0, 0.1f);
+        Run("wait 0");
+        Run("press right");
+        Run("release right");
+        Run("wait 1");
+        Assert.Equal(4, Scenes.player.transform.position.x, 3);
     }
 
     [Fact]
@@ -283,6 +293,27 @@ public class JobTests
         Run("wait 1");
         Assert.Equal((1, 1), (house.resident, Resources.resident));
         Assert.Equal(1, Resources.eat);
+
+        // Each starving resident takes its whole eat off the cost: 2 residents at 2 each, 2 food.
+        Play();
+        house = Buy("House").GetComponent<House>();
+        house.eat = 2;
+        Run("wait 4.5");
+        Resources.eat = 2;
+        Run("wait 1");
+        Assert.Equal((1, 1), (house.resident, Resources.resident));
+    }
+
+    [Fact]
+    public void DeathInAnEmptyHouseTakesNoOneElse()
+    {
+        Play();
+        Buy("Meria");
+        Run("leave 0");
+        var house = Buy("House", 1).GetComponent<House>();
+        Resources.maxResident = 1;
+        Run("wait 11.5");
+        Assert.Equal((0, 1), (house.resident, Resources.resident));
     }
 
     [Fact]

@@ -57,6 +57,11 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public static float Abs(float value)
+        {
+            return System.Math.Abs(value);
+        }
+
         public static float Clamp(float value, float min, float max)
         {
             return value < min ? min : value > max ? max : value;
