@@ -61,7 +61,7 @@ public class BuildManager : MonoBehaviour
     /// </summary>
     public void setBuild(GameObject build)
     {
-        GameObject set = Instantiate(build) as GameObject;
+        GameObject set = Instantiate(build);
         set.transform.position = transform.GetChild(1).transform.position;
         building = true;
         activeCell = false;        
