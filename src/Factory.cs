@@ -33,7 +33,6 @@ public class Factory : MonoBehaviour
         {
             int addTax = stone * tax;
             resources.GetComponent<RecourcesController>().stone += addTax;
-            addTax = 0;
             taxTime = 0;
         }
     }

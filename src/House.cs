@@ -77,7 +77,6 @@ public class House : MonoBehaviour
                     addEat -= eat;
                 }
             }
-            addEat = 0;
             eatTime = 0;
         }
     }
@@ -88,7 +87,6 @@ public class House : MonoBehaviour
         {
             int addTax = resident * tax;
             resources.GetComponent<RecourcesController>().money += addTax;
-            addTax = 0;
             taxTime = 0;
         }
     }

@@ -29,7 +29,6 @@ public class Pole : MonoBehaviour
         {
             int addTax = eat * tax;
             resources.GetComponent<RecourcesController>().eat += addTax;
-            addTax = 0;
             taxTime = 0;
         }
     }
